@@ -157,9 +157,9 @@ public class PlayerCar_Script : MonoBehaviour
 
 		currentSpeed = rigidbody.velocity.magnitude;
 
-		// The engine RPM comes from the front wheel's rpm, divided by 4 and scaled by the current
-		// gear ratio. It drives both the gear shifting and the pitch.
-		EngineRPM = Front.rpm/4 * GearRatio[CurrentGear];
+		// The engine RPM is the front wheel's rpm scaled by the current gear ratio, as ShiftGears
+		// measures each gear. It drives both the gear shifting and the pitch.
+		EngineRPM = Front.rpm * GearRatio[CurrentGear];
 
 		ShiftGears();
 
