@@ -19,8 +19,8 @@ public static class Program
 	static Vector2? touch;
 	static float speed, rpm, slip;
 	static int soundsPrinted;
-	// What OnGUI drew in the line's frames, for what the last frame no longer draws.
-	static List<string> drawnInLine = new List<string>();
+	// What OnGUI drew in the line's frames, for what the last frame no longer draws there.
+	static List<GUIDrawn> drawnInLine = new List<GUIDrawn>();
 	// Set when the game asks for the main menu, which is not part of this code.
 	public static bool mainMenu;
 
@@ -153,7 +153,7 @@ public static class Program
 				bike.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject(hit) { tag = hit } });
 
 			Engine.Frame(FrameSeconds);
-			drawnInLine.AddRange(GUI.drawn.Select(Name));
+			drawnInLine.AddRange(GUI.drawn);
 
 			if(Application.levelToLoad is int)
 				Load((int)Application.levelToLoad);
@@ -190,7 +190,8 @@ public static class Program
 				s.Append($"  touch={r.x + r.width / 2:0},{Screen.height - r.y - r.height / 2:0}");
 			s.AppendLine();
 		}
-		string earlier = string.Join(", ", drawnInLine.Distinct().Except(GUI.drawn.Select(Name)));
+		string earlier = string.Join(", ", drawnInLine.Where(d => !GUI.drawn.Any(l => l.rect.Equals(d.rect)))
+			.Select(Name).Distinct());
 		if(earlier != "")
 			s.AppendLine("  drawn earlier in the line: " + earlier);
 		return s.ToString();
