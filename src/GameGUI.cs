@@ -211,6 +211,8 @@ public class GameGUI : MonoBehaviour
         }
         // OnGUI reads this stored value to compute guiTime outside the race.
         temp = Time.time;
+        // The seconds since the last tick; it stands still while paused.
+        time += Time.deltaTime;
     }
     
     public virtual void OnGUI ()
@@ -273,8 +275,8 @@ public class GameGUI : MonoBehaviour
             displayMinutes = UnityBuiltins.parseInt(timmer/60);
         }
 
-        // The tick sound plays during the last five seconds only while time is above 1. It then
-        // sets time to 0.
+        // The tick sound plays in the last five seconds once time, which Update advances, is above
+        // 1, so about once a second. It then sets time to 0.
         if(timmer >= TotalTime - 5 && timmer <= TotalTime && time > 1 && !isPause)
         {
             audio.PlayOneShot(TimeAlart);

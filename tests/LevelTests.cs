@@ -214,6 +214,7 @@ public class LevelTests
 		Assert.True(AdsManager.interstitials > asked);
 		Assert.NotNull(Drawn("00:00"));
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(5, Bike.audio.started.Count(c => c == "TickTock"));
 	}
 
 	[Fact]
