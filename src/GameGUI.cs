@@ -101,8 +101,8 @@ public class GameGUI : MonoBehaviour
         LevelName = Application.loadedLevel;
 
         // The stored best time is seeded to the level's full limit only when both values read 0.
-        // Level 3 gets 2:00 for 120 s, level 4 gets 1:40 for 100 s, and level 5 gets 1:20 for 80
-        // s. Any saved time is kept.
+        // Level 3 gets 2:00 for 120 s, level 4 gets 1:40 for 100 s, level 5 gets 1:20 for 80 s,
+        // and level 6 gets 1:00 for 60 s. Any saved time is kept.
         if(LevelName == 3)
         {
             TotalTime = 120;
@@ -126,6 +126,13 @@ public class GameGUI : MonoBehaviour
             {       PlayerPrefs.SetFloat("Second3",20);
                         PlayerPrefs.SetFloat("Minute3",1);}
         }   
+        else if (LevelName == 6)
+        {
+            TotalTime = 60;
+            if(PlayerPrefs.GetFloat("Minute4") == 0 && PlayerPrefs.GetFloat("Second4") == 0)
+            {       PlayerPrefs.SetFloat("Second4",0);
+                        PlayerPrefs.SetFloat("Minute4",1);}
+        }
 
         // Statics outlive a level load, so the race counters are reset here for each restart.
         startTime = Time.time;
@@ -294,8 +301,7 @@ public class GameGUI : MonoBehaviour
             Time.timeScale = 0.0f;            
         }
 
-        // Shows the best time stored for the current level. Level 6 reads Minute4 and Second4,
-        // which Start never seeds, so it shows whatever is saved there.
+        // Shows the best time stored for the current level.
         if(LevelName == 3)
             GUI.Label(new Rect(Screen.width * 0.83f,Screen.height * 0.2f, 
                                            Screen.height * 0.25f, Screen.height * 0.083f), 

@@ -218,6 +218,17 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void LevelSixHasASixtySecondLimit()
+	{
+		Start(6, "Bike1");
+		Play("54");
+		Assert.True(PlayerCar_Script.Race);
+		Assert.NotNull(Drawn("BT: 01:00"));
+		Play("10.1");
+		Assert.True(GameGUI.gameOver);
+	}
+
+	[Fact]
 	public void PauseStopsTheRaceUntilResumeRestartOrMenu()
 	{
 		Start(3, "Bike1");
