@@ -58,6 +58,7 @@ public static class Program
 		foreach(GameObject wolf in wolves)
 			wolf.AddComponent<Animation>();
 		GameObject skidmark = new GameObject("Skidmark");
+		new GameObject("Finish").AddComponent<Collider>();
 
 		foreach(string name in new[] { "Bike1", "Bike2", "Bike3", "Bike4" })
 		{
@@ -110,6 +111,7 @@ public static class Program
 		float steer = 0, tilt = 0;
 		Vector2? held = null;
 		string hit = null;
+		bool finish = false;
 		foreach(string token in parts.Skip(1))
 		{
 			string[] kv = token.Split('=');
@@ -124,6 +126,7 @@ public static class Program
 				case "rpm": rpm = F(value); break;
 				case "slip": slip = F(value); break;
 				case "hit": hit = value; break;
+				case "finish": finish = true; break;
 				default: throw new ArgumentException("unknown token: " + token);
 			}
 		}
@@ -151,6 +154,8 @@ public static class Program
 			car.Front.sidewaysSlip = car.Back.sidewaysSlip = slip;
 			if(f == 0 && hit != null)
 				bike.SendMessage("OnCollisionEnter", new Collision { gameObject = new GameObject(hit) { tag = hit } });
+			if(f == 0 && finish)
+				bike.SendMessage("OnTriggerEnter", GameObject.Find("Finish").GetComponent<Collider>());
 
 			Engine.Frame(FrameSeconds);
 			drawnInLine.AddRange(GUI.drawn);
@@ -183,7 +188,7 @@ public static class Program
 		foreach(GUIDrawn d in GUI.drawn)
 		{
 			Rect r = d.rect;
-			s.Append($"  {Name(d)}{(d.background != null ? " [" + d.background + "]" : "")} at {r.x:0},{r.y:0} size {r.width:0}x{r.height:0}");
+			s.Append($"  {Name(d)} at {r.x:0},{r.y:0} size {r.width:0}x{r.height:0}");
 			if(d.angle != 0)
 				s.Append($" rotated {d.angle:0.#}");
 			if(d.kind == "Button")
@@ -199,6 +204,6 @@ public static class Program
 
 	static string Name(GUIDrawn d)
 	{
-		return d.kind + " \"" + d.what + "\"";
+		return d.kind + " \"" + d.what + "\"" + (d.background != null ? " [" + d.background + "]" : "");
 	}
 }

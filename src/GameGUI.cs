@@ -488,8 +488,8 @@ public class GameGUI : MonoBehaviour
                 }
             }
 
-            // gameWin is never set in this class. The game-over and win screens are drawn whenever
-            // the static flag is true.
+            // PlayerCar_Script sets gameWin when the bike crosses the finish. The game-over and win
+            // screens are drawn whenever the static flag is true.
             if(gameWin)
             {
                 PlayerPrefs.SetInt("AdsCall",1);

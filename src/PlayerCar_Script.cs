@@ -409,6 +409,25 @@ public class PlayerCar_Script : MonoBehaviour
 		}
 	}
 
+	public void OnTriggerEnter(Collider other)
+	{
+		// Crossing the finish while racing wins the level. A time under the level's stored best
+		// time (Minute n and Second n, n = level - 2) becomes the new best time.
+		if(other.gameObject.name == "Finish" && Race && !GameGUI.gameOver)
+		{
+			Race = false;
+			GameGUI.gameWin = true;
+			Time.timeScale = 0;
+
+			int n = Application.loadedLevel - 2;
+			if(GameGUI.timmer < PlayerPrefs.GetFloat("Minute" + n) * 60 + PlayerPrefs.GetFloat("Second" + n))
+			{
+				PlayerPrefs.SetFloat("Minute" + n, (int)(GameGUI.timmer / 60));
+				PlayerPrefs.SetFloat("Second" + n, GameGUI.timmer % 60);
+			}
+		}
+	}
+
 	public void ApplyBrake(int brake)
 	{
 		if(Front.rpm > 0 && Race == true)

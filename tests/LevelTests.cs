@@ -229,6 +229,33 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void FinishWinsTheLevelAndKeepsTheBestTime()
+	{
+		Start(3, "Bike1");
+		Play("1 finish");
+		Assert.False(GameGUI.gameWin);
+
+		Play("33.5", "0.02 finish");
+		Assert.True(GameGUI.gameWin);
+		Assert.False(PlayerCar_Script.Race);
+		Assert.Equal(0, Time.timeScale);
+		Assert.NotNull(Drawn("level Completed"));
+		Play("0.1 touch=648,288", "0.04");
+		Assert.NotNull(Drawn("BT: 00:30"));
+
+		Play("45", "0.02 finish", "0.1 touch=392,288", "0.04");
+		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
+		Assert.InRange(PlayerPrefs.GetFloat("Second1"), 30, 31);
+
+		Start(6, "Bike1");
+		Play("10", "0.02 finish");
+		Assert.NotNull(Drawn("BT: 00:06"));
+		Play("0.1 touch=392,288", "0.02");
+		Assert.True(Program.mainMenu);
+	}
+
+	[Fact]
 	public void PauseStopsTheRaceUntilResumeRestartOrMenu()
 	{
 		Start(3, "Bike1");
