@@ -252,8 +252,8 @@ public class GameGUI : MonoBehaviour
                             go);
 
         // These steps run on every OnGUI pass inside the 4 to 5 second window, not once. Race is
-        // set, the looping Race animation is restarted at 1.5x, and the engine clip is replayed
-        // for as long as soundEngine stays true.
+        // set and the looping Race animation is restarted at 1.5x. The engine clip starts only on
+        // the first pass, which clears soundEngine.
         if(Time.timeSinceLevelLoad > 4 && Time.timeSinceLevelLoad < 5)
         {
                 PlayerCar_Script.Race = true;
@@ -264,6 +264,7 @@ public class GameGUI : MonoBehaviour
             {
                 audio.clip = aacerelationSound;
                     audio.Play();
+                soundEngine = false;
             }
         }
 
