@@ -179,7 +179,7 @@ public class PlayerCar_Script : MonoBehaviour
 
 		if (Application.loadedLevel == 4)
 		{
-			float Stiffness = Stiffness = 0.075f;
+			float Stiffness = 0.075f;
 			var Front_Stiff = Front.sidewaysFriction;
 			Front_Stiff.stiffness = Stiffness;
 			Front.sidewaysFriction = Front_Stiff;
