@@ -323,13 +323,10 @@ public class PlayerCar_Script : MonoBehaviour
 
 		}
 
-		float MousehSteer1 = MousehSteer;
-
-
 		// The gain shrinks as speed rises. At speed 0 with a sensitivity of 1 and an input of 0.5
 		// the result is (320/35 + 2) * 0.5 ≈ 5.6, which is above 5 and snaps to 15. Results
 		// between -5 and 5 are kept as they are.
-		float SteertAngle = ((((320-currentSpeed)/35 )+2 ) * MousehSteer1* steerSensitivity);
+		float SteertAngle = ((((320-currentSpeed)/35 )+2 ) * MousehSteer* steerSensitivity);
 
 		if(SteertAngle > 5)
 		{
