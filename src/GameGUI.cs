@@ -347,11 +347,7 @@ public class GameGUI : MonoBehaviour
         // rotated.
         GUIUtility.RotateAroundPivot(PlayerCar_Script.currentSpeed*1.28f-140,point);
 
-        Matrix4x4 tempMatrixNeedle = GUI.matrix;
-
         GUI.DrawTexture(pivotRect,SpeedMeterNeedle);
-
-        GUI.matrix = tempMatrixNeedle;
 
         GUI.EndGroup ();
 
@@ -378,9 +374,6 @@ public class GameGUI : MonoBehaviour
         // Same mapping as the speed needle with a steeper scale: temperature 0 gives -140 degrees
         // and 50 gives -10. Nothing is drawn between this rotation and the reset.
         GUIUtility.RotateAroundPivot(CarTempurature*2.6f-140,point1);
-        Matrix4x4 tempMatrixNeedle1 = GUI.matrix;
-
-        GUI.matrix = tempMatrixNeedle1;
         GUI.EndGroup ();
         // Clears the temperature rotation before the boost icon and buttons are placed.
         GUI.matrix = Matrix4x4.identity;
