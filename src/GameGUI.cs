@@ -157,7 +157,7 @@ public class GameGUI : MonoBehaviour
 
         BoostNormal = Resources.Load("Boost")as Texture2D;
         BoostHover = Resources.Load("Boost SLC")as Texture2D;
-        BoostTexture = BoostNormal as Texture2D;
+        BoostTexture = BoostNormal;
 
         // BoostPos is static and recomputed from screen size on each Start. The boost icon drawn
         // in OnGUI uses BoostPosVoctor instead.
